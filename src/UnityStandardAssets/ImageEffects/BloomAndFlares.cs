@@ -1,0 +1,18 @@
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum LensflareStyle34
+    {
+        /// <summary>
+        /// Explicit values keep stored settings stable if members are reordered.
+        /// </summary>
+        Ghosting = 0,
+        Anamorphic = 1,
+        Combined = 2,
+    }
+
+    public enum TweakMode34
+    {
+        Basic = 0,
+        Complex = 1,
+    }
+}
