@@ -22,9 +22,8 @@ public class Level9Collisob : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Sets GameController.timeCount, not UIControllerGamePlay.timeCount, which the Update
-		// check reads.
-		GameController.timeCount = 60 * 8;
+		// Sets the mission timer that the Update check reads.
+		UIControllerGamePlay.timeCount = 60 * 8;
 	}
 	// Update is called once per frame
 	void Update () 
