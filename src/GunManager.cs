@@ -680,7 +680,7 @@ public class GunManager : MonoBehaviour
 
                 PlayerPrefs.SetInt("Capacity" + index, PlayerPrefs.GetInt("Capacity" + index) + 200);
                 // As with accuracy, the stat is compared before it is raised by 10. A capacity of
-                // 8 lights line 0, and 18 lights line 1.
+                // 8 lights line 0, 18 lights line 1, and 28 lights line 2.
                 if (PlayerPrefs.GetInt("CapacityText" + index) == 8)
                 {
                     CapacityLines[0].SetActive(true);
@@ -689,7 +689,7 @@ public class GunManager : MonoBehaviour
                 {
                     CapacityLines[1].SetActive(true);
                 }
-                if (PlayerPrefs.GetInt("CapacityText" + index) == 26)
+                if (PlayerPrefs.GetInt("CapacityText" + index) == 28)
                 {
                     CapacityLines[2].SetActive(true);
 

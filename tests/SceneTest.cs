@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,17 @@ public abstract class SceneTest
         setup?.Invoke(c);
         Wiring.Wire(c);
         return c;
+    }
+
+    /// <summary>n inactive objects under the parent, named name0, name1, ...</summary>
+    protected static GameObject[] Objects(GameObject parent, string name, int n)
+    {
+        return Enumerable.Range(0, n).Select(i =>
+        {
+            GameObject go = Make(name + i, parent);
+            go.SetActive(false);
+            return go;
+        }).ToArray();
     }
 
     protected static void Load(GameObject scene)
