@@ -12,9 +12,12 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest
 {
+    static GameObject prefabs;
+
     protected SceneTest()
     {
         EngineStandIn.Reset();
+        prefabs = null;
         Debug.unityLogger.logEnabled = false;
         UIControllerGamePlay.pause = UIControllerGamePlay.gameOver = UIControllerGamePlay.missionComplete = false;
         UIControllerGamePlay.counter = 0;
@@ -52,6 +55,22 @@ public abstract class SceneTest
         setup?.Invoke(c);
         Wiring.Wire(c);
         return c;
+    }
+
+    /// <summary>
+    /// An object kept out of the scene, as a prefab asset is: under an inactive holder, so it
+    /// never wakes or is found; its copies from Instantiate are live.
+    /// </summary>
+    protected static GameObject Prefab(string name, string tag = "Untagged")
+    {
+        if (prefabs == null)
+        {
+            prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+        }
+        GameObject prefab = Make(name, prefabs);
+        prefab.tag = tag;
+        return prefab;
     }
 
     /// <summary>n inactive objects under the parent, named name0, name1, ...</summary>
