@@ -21,7 +21,6 @@ namespace UnityEngine
         public Collision(Collider collider) { this.collider = collider; }
         public Collider collider { get; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit

@@ -240,7 +240,6 @@ namespace UnityEngine
         public static float time { get { return (float)EngineStandIn.time; } }
         public static float deltaTime { get { return EngineStandIn.deltaTime; } }
         public static float timeScale = 1f;
-        public static int frameCount { get { return EngineStandIn.frameCount; } }
     }
 
     public static class Debug

@@ -44,7 +44,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -145,7 +144,6 @@ namespace UnityEngine
             get { return enabledValue; }
             set { if (enabledValue == value) return; enabledValue = value; EngineStandIn.RefreshBehaviour(this); }
         }
-        public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

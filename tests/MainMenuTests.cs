@@ -38,27 +38,47 @@ public class MainMenuTests : SceneTest
             : "L" + menu.EndlessBtnLock[i].GetComponentInChildren<Text>().text));
     }
 
+    static readonly string[] Cases =
+    {
+        "1 -MainMenuPanel +StorePanel",
+        "4 -MainMenuPanel +BackButtonStore",
+        "5 +StorePanel -CampaignPanel -EndlessCampaignPanel",
+        "6 +MainMenuPanel -StorePanel -UpgradePanel -LevelSelectionPanel -EndlessCampaignPanel",
+        "7 +BackButtonCampaign1 +LevelSelectionPanel +SubLevel_2_Panel -CampaignPanel",
+        "8 +CampaignPanel -SubLevel_1_Panel -SubLevel_2_Panel -SubLevel_3_Panel -LevelSelectionPanel -BackButtonCampaign1",
+        "9 +LevelSelectionPanel +SubLevel_2_Panel -CampaignPanel",
+        "10 -Campaign2LockedPanel +CampaignPanel",
+        "11 +ExitPaneel -MainMenuPanel -ToBar",
+        "13 +MainMenuPanel +ToBar -ExitPaneel",
+        "14 -CampaignPanel +EndlessCampaignPanel",
+        "15 +CampaignPanel -StorePanel",
+        "16 +CampaignPanel -TeamSelection",
+        "17 +BackButtonCampaign2 +TeamSelection -CampaignPanel",
+        "18 -TeamSelection +LevelSelectionPanel +SubLevel_2_Panel",
+        "19 -BackButtonCampaign1 +TeamSelection -SubLevel_1_Panel -SubLevel_2_Panel -SubLevel_3_Panel -LevelSelectionPanel",
+    };
+
     [Fact]
     public void MenuCheckerSwitchesPanelsAndWritesTheCampaignKeys()
     {
         LoadMenu(1);
         Assert.Equal("640", menu.TextChanger.text);
+        foreach (string[] line in Cases.Select(c => c.Split(' ')))
+        {
+            GameObject Panel(string change) { return (GameObject)typeof(mainmenu).GetField(change.Substring(1)).GetValue(menu); }
+            foreach (string change in line.Skip(1)) Panel(change).SetActive(change[0] == '-');
+            menu.MenuChecker(int.Parse(line[0]));
+            Assert.All(line.Skip(1), change => Assert.True(Panel(change).activeSelf == (change[0] == '+'), line[0] + " " + change));
+        }
 
         menu.MenuChecker(7);
-        Assert.True(menu.LevelSelectionPanel.activeSelf && menu.SubLevel_2_Panel.activeSelf && !menu.CampaignPanel.activeSelf);
         Assert.Equal((0, 2), (PlayerPrefs.GetInt("TeamAllowed"), PlayerPrefs.GetInt("Campaign3")));
         menu.MenuChecker(17);
-        Assert.True(menu.TeamSelection.activeSelf);
         Assert.Equal((1, 2), (PlayerPrefs.GetInt("TeamAllowed"), PlayerPrefs.GetInt("Campaign3")));
         menu.MenuChecker(14);
-        Assert.True(menu.EndlessCampaignPanel.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Campaign3"));
         menu.BackInEndlessCampaign();
         Assert.True(menu.CampaignPanel.activeSelf && !menu.EndlessCampaignPanel.activeSelf);
-        menu.MenuChecker(11);
-        Assert.True(menu.ExitPaneel.activeSelf && !menu.MainMenuPanel.activeSelf && !menu.ToBar.activeSelf);
-        menu.MenuChecker(13);
-        Assert.True(!menu.ExitPaneel.activeSelf && menu.MainMenuPanel.activeSelf && menu.ToBar.activeSelf);
     }
 
     [Fact]
