@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using BeautifyEffect;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>J10–J17: loading, the mission screen, its rewards and its typed panels.</summary>
