@@ -51,7 +51,7 @@ public class GunManager : MonoBehaviour
     public gun[] GunCharacters;
     /// <summary>
     /// The model, image and button arrays are indexed by gun number. The selection buttons reach
-    /// index 6 in gunObject and GunObjectImages, and index 5 in ButtonsWithFun.
+    /// index 6 in gunObject, GunObjectImages and ButtonsWithFun.
     /// </summary>
     public GameObject[] gunObject;
 
@@ -1004,6 +1004,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
         ButtonsWithFun[5].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         GunObjectImages[index].SetActive(true);
         GunObjectImages[1].SetActive(false);
@@ -1065,6 +1066,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
         ButtonsWithFun[5].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         GetStaticORangeLinesforCAZ1.SetActive(true);
         GetStaticORangeLinesforCAZ2.SetActive(false);
@@ -1111,6 +1113,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
         ButtonsWithFun[5].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         CapacityText.text = GunCharacters[index].getCapacity();
         Accuracy.text = GunCharacters[index].getAccuracy();
@@ -1157,6 +1160,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[2].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
         ButtonsWithFun[5].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         CapacityText.text = GunCharacters[index].getCapacity();
         Accuracy.text = GunCharacters[index].getAccuracy();
@@ -1203,6 +1207,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[2].SetActive(true);
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[5].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         CapacityText.text = GunCharacters[index].getCapacity();
         Accuracy.text = GunCharacters[index].getAccuracy();
@@ -1254,6 +1259,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[2].SetActive(true);
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
+        ButtonsWithFun[6].SetActive(true);
 
         CapacityText.text = GunCharacters[index].getCapacity();
         Accuracy.text = GunCharacters[index].getAccuracy();
@@ -1288,6 +1294,7 @@ public class GunManager : MonoBehaviour
         ButtonsWithFun[2].SetActive(true);
         ButtonsWithFun[3].SetActive(true);
         ButtonsWithFun[4].SetActive(true);
+        ButtonsWithFun[5].SetActive(true);
         CapacityText.text = GunCharacters[index].getCapacity();
         Accuracy.text = GunCharacters[index].getAccuracy();
         Damage.text = GunCharacters[index].getDamage();

@@ -63,9 +63,9 @@ public class mainmenu : MonoBehaviour
     public bool isNextPressed, isPrePressed;
     public int checkingCounter,unlockCounter ;
     /// <summary>
-    /// Static, so the count survives scene reloads and is shared by every mainmenu instance.
+    /// Pages drawn by Next in this menu; starts again at 0 on each menu load.
     /// </summary>
-    public static int ischeck ;
+    public int ischeck ;
     public int CountFirstBtnOfInfintyLevel;
 
     public void NextBtnEndlessCampaign()

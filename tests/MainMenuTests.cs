@@ -122,6 +122,8 @@ public class MainMenuTests : SceneTest
     public void PreviousOnTheFirstPageChangesNothing()
     {
         LoadMenu(3);
+        Object.Destroy(menu.transform.parent.gameObject);
+        LoadMenu(3);
         Assert.Equal("1 2 3 L4 L5", Grid());
         menu.PreviousBtnEndlessCampaign();
         Assert.Equal("1 2 3 L4 L5", Grid());

@@ -22,7 +22,6 @@ public abstract class SceneTest
         UIControllerGamePlay.pause = UIControllerGamePlay.gameOver = UIControllerGamePlay.missionComplete = false;
         UIControllerGamePlay.counter = 0;
         UIControllerGamePlay.timeCount = 120f;
-        mainmenu.ischeck = 0;
         WeaponCaches.IsHealth = false;
     }
 

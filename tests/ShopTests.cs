@@ -73,7 +73,7 @@ public class ShopTests : SceneTest
         Assert.Equal(new[] { 3 }, Enumerable.Range(0, 7).Where(i => shop.gunObject[i].activeSelf));
         Assert.Equal(new[] { 3 }, Enumerable.Range(0, 7).Where(i => shop.GunObjectImages[i].activeSelf));
         Assert.Equal(new[] { 3 }, Enumerable.Range(0, 5).Where(i => shop.RateOfFireLines[i].activeSelf));
-        Assert.Equal(new[] { 0, 1, 2, 4, 5 }, Enumerable.Range(0, 7).Where(i => shop.ButtonsWithFun[i].activeSelf));
+        Assert.Equal(new[] { 0, 1, 2, 4, 5, 6 }, Enumerable.Range(0, 7).Where(i => shop.ButtonsWithFun[i].activeSelf));
         Assert.Equal(("D3", "A3", "C3", "R3", "800"), (shop.Damage.text, shop.Accuracy.text, shop.CapacityText.text, shop.RateofFire.text, shop.priceText.text));
         Assert.True(shop.BuyButton.activeSelf && shop.GetStaticORangeLinesforCAZ3.activeSelf && !shop.GetStaticORangeLinesforCAZ1.activeSelf);
 
@@ -83,6 +83,11 @@ public class ShopTests : SceneTest
         Run(0.1f);
         Assert.Equal(("purchased", "600", "500"), (shop.priceText.text, shop.CapacityPriceText.text, shop.AccuracyPriceText.text));
         Assert.False(shop.BuyButton.activeSelf);
+
+        shop.SixthButton();
+        shop.SeventButton();
+        shop.FirstButton();
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Enumerable.Range(0, 7).Where(i => shop.ButtonsWithFun[i].activeSelf));
     }
 
     [Fact]
