@@ -39,8 +39,10 @@ Console.WriteLine("Campaign3 " + PlayerPrefs.GetInt("Campaign3") + ", TeamAllowe
 // The mission scene: campaign level 2 (MenuChecker(7) chose the campaign, Campaign3 = 2).
 UnityEngine.Object.Destroy(scene);
 EngineStandIn.RunFrame(0.02f);
+// These two prefs stand in for the campaign's level-select buttons, which are not among the scripts.
 PlayerPrefs.SetInt("SelectedLevelCompaign2", 1);
 PlayerPrefs.SetInt("Compaign2", 1);
+EngineStandIn.LoadedLevel = 2; // the mission scene's build index (Retry and Next reload it)
 var mission = new GameObject("Mission");
 mission.SetActive(false);
 var player = Child(mission, "FPS Player");
@@ -79,6 +81,9 @@ Console.WriteLine("   rewards: mission bonus " + MissionCompleted.missionComplet
     + ", Compaign2 " + PlayerPrefs.GetInt("Compaign2"));
 Frames(2.0f, "2 s later");
 Console.WriteLine("   game time scale " + Time.timeScale + ", ads shown " + UnityEngine.Advertisements.Advertisement.Shown.Count);
+Console.WriteLine();
+Console.WriteLine("script errors: " + EngineStandIn.Errors.Count);
+foreach (Exception error in EngineStandIn.Errors) Console.WriteLine("   " + error);
 
 GameObject Child(GameObject parent, string name)
 {

@@ -27,7 +27,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -67,7 +66,7 @@ namespace UnityEngine
                 float entry = along - (float)Math.Sqrt(c.radius * c.radius - offSquared);
                 if (entry >= best) continue;
                 best = entry;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * entry, distance = entry };
+                hitInfo = new RaycastHit { collider = c, point = origin + d * entry };
             }
             return hitInfo.collider != null;
         }
@@ -136,8 +135,5 @@ namespace UnityEngine
         public Material(string name) { this.name = name; }
     }
 
-    public class Texture2D : Object
-    {
-        public Texture2D(int width, int height) { }
-    }
+    public class Texture2D : Object { }
 }

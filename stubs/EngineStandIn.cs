@@ -27,6 +27,8 @@ namespace UnityEngine
         public static readonly List<string> LoadedScenes = new List<string>();
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested;
+        /// <summary>The loaded scene's index (Application.loadedLevel): set by the host that builds the scene, and by LoadLevel.</summary>
+        public static int LoadedLevel;
         /// <summary>Exceptions thrown by scripts during frames (Unity logs them and goes on).</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
 
@@ -67,7 +69,7 @@ namespace UnityEngine
         {
             objects.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroys.Clear(); loads.Clear();
             time = 0; deltaTime = 0; frameCount = 0; Time.timeScale = 1f;
-            OpenedUrls.Clear(); LoadedScenes.Clear(); QuitRequested = false; Errors.Clear();
+            OpenedUrls.Clear(); LoadedScenes.Clear(); QuitRequested = false; Errors.Clear(); LoadedLevel = 0;
             PlayerPrefs.DeleteAll();
             Random.InitState(0);
             Advertisements.Advertisement.ResetStandIn();
@@ -256,7 +258,7 @@ namespace UnityEngine
         public static void InitState(int seed) { generator = new System.Random(seed); }
         /// <summary>The maximum is left out, as in Unity (unless it equals the minimum).</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-        /// <summary>Both ends included.</summary>
+        /// <summary>The maximum is left out: NextDouble never reaches 1.</summary>
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }
 
@@ -272,10 +274,10 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static int loadedLevel { get { return 0; } }
+        public static int loadedLevel { get { return EngineStandIn.LoadedLevel; } }
         public static void OpenURL(string url) { EngineStandIn.OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
         public static void Quit() { EngineStandIn.QuitRequested = true; Debug.Log("Quit"); }
-        public static void LoadLevel(int index) { EngineStandIn.LoadedScenes.Add(index.ToString()); }
+        public static void LoadLevel(int index) { EngineStandIn.LoadedLevel = index; EngineStandIn.LoadedScenes.Add(index.ToString()); }
         public static AsyncOperation LoadLevelAsync(string levelName)
         {
             EngineStandIn.LoadedScenes.Add(levelName);

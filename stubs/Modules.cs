@@ -84,7 +84,7 @@ namespace UnityEngine.Advertisements
         public Action<ShowResult> resultCallback { get; set; }
     }
 
-    /// <summary>Ready once initialized; a showing is recorded and ends with NextResult.</summary>
+    /// <summary>Ready once initialized; a showing is recorded and ends with NextResult, or fails when not ready.</summary>
     public static class Advertisement
     {
         static bool initialized;
@@ -101,6 +101,7 @@ namespace UnityEngine.Advertisements
         public static void Show() { Show("", null); }
         public static void Show(string placementId, ShowOptions showOptions)
         {
+            if (!IsReady()) { showOptions?.resultCallback?.Invoke(ShowResult.Failed); return; }
             Shown.Add(placementId);
             showOptions?.resultCallback?.Invoke(NextResult);
         }

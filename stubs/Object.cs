@@ -167,7 +167,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return parentValue; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>Keeps the world position and rotation, as Unity does.</summary>

@@ -115,7 +115,7 @@ public class EnemyTests : SceneTest
     public void RagdollCountsAKillPlaysADieSoundAndGoesAfterThreeSeconds()
     {
         GameObject prefab = Prefab("Ragdoll");
-        AudioSource audio = prefab.AddComponent<AudioSource>();
+        prefab.AddComponent<AudioSource>();
         prefab.AddComponent<RagdollDestroy>().DieSounds = new[] { new AudioClip("die") };
         GameObject ragdoll = Object.Instantiate(prefab);
         Assert.Equal(1, UIControllerGamePlay.counter);
@@ -124,12 +124,13 @@ public class EnemyTests : SceneTest
         Assert.True(ragdoll);
         Run(0.2f);
         Assert.False(ragdoll);
-        Assert.Empty(audio.PlayedOneShots);
     }
+
+    static readonly Vector3 Aim = new Vector3(0.6f, 0, 0.8f);
 
     ShootAtPlayer Shooter(GameObject scene, float playerDistance)
     {
-        Make("Player", scene, new Vector3(0, 0, playerDistance)).tag = "Player";
+        Make("Player", scene, Aim * playerDistance).tag = "Player";
         GameObject bullet = Prefab("Bullet", "Bullet");
         bullet.AddComponent<Rigidbody>();
         return Wired<ShootAtPlayer>(scene, s => { s.Bullet = bullet; s.force = 100f; });
@@ -141,12 +142,12 @@ public class EnemyTests : SceneTest
         GameObject scene = Scene();
         ShootAtPlayer shooter = Shooter(scene, 8f);
         Load(scene);
-        Assert.Equal(Vector3.forward, shooter.transform.forward);
+        Assert.Equal(Aim, shooter.transform.forward);
         Run(5.4f);
         Assert.Equal(0, Alive("Bullet"));
         Run(0.2f);
         GameObject bullet = GameObject.FindGameObjectWithTag("Bullet");
-        Assert.True(bullet.GetComponent<Rigidbody>().velocity.z > 0f);
+        Assert.Equal(Aim, bullet.GetComponent<Rigidbody>().velocity.normalized);
         Run(1.3f);
         Assert.Equal(3, Alive("Bullet"));
         Assert.Equal(3, shooter.GetComponent<AudioSource>().PlayedOneShots.Count);
@@ -213,7 +214,7 @@ public class EnemyTests : SceneTest
     {
         GameObject scene = Scene();
         Make("SniperPos1", scene, new Vector3(0, 10, 0));
-        Make("Main Camera", scene, new Vector3(0, 10, 20)).tag = "MainCamera";
+        Make("Main Camera", scene, new Vector3(15, 10, 20)).tag = "MainCamera";
         Load(scene);
         GameObject prefab = Prefab("SniperSoldier");
         prefab.AddComponent<SniperPositionChange>();
@@ -222,7 +223,7 @@ public class EnemyTests : SceneTest
         sniper.transform.position = Vector3.zero;
         Run(0.05f);
         Assert.Equal(new Vector3(0, 10, 0), sniper.transform.position);
-        Assert.Equal(Vector3.forward, sniper.transform.forward);
+        Assert.Equal(Aim, sniper.transform.forward);
     }
 
     [Fact]

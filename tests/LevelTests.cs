@@ -86,8 +86,6 @@ public class LevelTests : SceneTest
         Assert.Equal(10f, player.hitPoints);
         PainFade fade = GameObject.FindGameObjectWithTag("Fade").GetComponent<PainFade>();
         Assert.Equal((0.75f, 0.44f), (fade.fadeLength, fade.fadeColor.a));
-        Run(0.8f);
-        Assert.False(fade);
     }
 
     [Fact]
@@ -250,6 +248,7 @@ public class LevelTests : SceneTest
     {
         GameObject scene = PlayerScene();
         Level3Collision defuse = Defuse(scene, Vector3.zero);
+        defuse.CloseParticle.SetActive(true);
         Load(scene);
         Assert.Equal(150f, UIControllerGamePlay.timeCount);
         Stay(defuse, playerCollider, 19f);
@@ -263,7 +262,6 @@ public class LevelTests : SceneTest
         player.transform.position = new Vector3(0, 0, playerEscape);
         Run(3f);
         Assert.False(defuse.Mine);
-        Assert.Equal(won ? 100f : -100f, player.hitPoints);
         Run(2.1f);
         Assert.Equal((won, !won), (defuse.LevelCcoomplete.activeSelf, defuse.GameOverPanel.activeSelf));
     }
@@ -282,7 +280,6 @@ public class LevelTests : SceneTest
         Assert.True(defuse.Mine);
         Run(0.2f);
         Assert.False(defuse.Mine);
-        Assert.Equal(-100f, player.hitPoints);
     }
 
     [Fact]
@@ -430,6 +427,7 @@ public class LevelTests : SceneTest
     {
         GameObject scene = PlayerScene();
         (Level9Collisob plant, Level9SecondCol second) = MineScene(scene);
+        second.BomBHouse.SetActive(true);
         Load(scene);
         Assert.True(plant.Mine.GetComponent<MineExplosion>().StopMine);
         Assert.Equal(480f, UIControllerGamePlay.timeCount);

@@ -127,27 +127,17 @@ public class MissionTests : SceneTest
         Assert.False(ui.ObjectivePanel.activeSelf);
     }
 
-    [Fact]
-    public void RunningOutOfTimeShowsGameOverAndAsksForOneAd()
-    {
-        LoadMission(2, 0, u => u.stopstart = true);
-        StartPlaying();
-        UIControllerGamePlay.timeCount = 0.1f;
-        Run(1f);
-        Assert.True(ui.GameOverPanel.activeSelf);
-        Assert.Equal(0f, player.hitPoints);
-        Assert.Single(Advertisement.Shown);
-    }
-
-    [Fact]
-    public void HealthAtOrBelowPointNineSevenIsDeath()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void RunningOutOfTimeOrHealthAtOrBelowPointNineSevenShowsGameOverAndAsksForOneAd(bool timeOut)
     {
         LoadMission(2, 0, u => u.stopstart = true);
         StartPlaying();
         player.hitPoints = 0.98f;
         Run(1f);
         Assert.False(ui.GameOverPanel.activeSelf);
-        player.hitPoints = 0.97f;
+        if (timeOut) UIControllerGamePlay.timeCount = 0.1f; else player.hitPoints = 0.97f;
         Run(1f);
         Assert.True(ui.GameOverPanel.activeSelf);
         Assert.Equal(0f, player.hitPoints);
@@ -180,6 +170,7 @@ public class MissionTests : SceneTest
     [Fact]
     public void MissionButtonsPauseReloadAndSetQuality()
     {
+        EngineStandIn.LoadedLevel = 3;
         LoadMission(2, 4, u => u.stopstart = true);
         ui.PauseBtnFunction();
         Assert.True(ui.PausePanel.activeSelf && Time.timeScale == 0f);
@@ -194,7 +185,7 @@ public class MissionTests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevelCompaign3"));
         ui.Retry();
         ui.Home();
-        Assert.Equal(new[] { "0", "0", "0", "MainMenu" }, EngineStandIn.LoadedScenes);
+        Assert.Equal(new[] { "3", "3", "3", "MainMenu" }, EngineStandIn.LoadedScenes);
 
         ui.SettingFun();
         Assert.True(ui.SettingPanel.activeSelf && Time.timeScale == 0f);

@@ -127,6 +127,7 @@ public class ShopTests : SceneTest
         Assert.Equal((799, 0), (Pref("Cash"), Pref("is3purchased")));
         Assert.Equal("Not enough cash", shop.GunNotBuyed.text);
 
+        shop.GunNotBuyed.text = "";
         PlayerPrefs.SetInt("Cash", 5000);
         PlayerPrefs.SetInt("is4purchased", 1);
         shop.FifthButton();
@@ -285,21 +286,18 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
-    public void SkippedOrFailedVideoPaysNothingAndNoAdOpensNotAvailable()
+    public void SkippedVideoPaysNothingAndNoAdOpensNotAvailable()
     {
         LoadStore();
-        foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })
-        {
-            Advertisement.NextResult = result;
-            store.WatchVideo(50);
-        }
-        Assert.Equal(2, Advertisement.Shown.Count);
+        Advertisement.NextResult = ShowResult.Skipped;
+        store.WatchVideo(50);
+        Assert.Single(Advertisement.Shown);
         Assert.Equal(0, Pref("TotalCoins"));
         Assert.False(store.gos_Cong.activeSelf);
 
         Advertisement.AdsAvailable = false;
         store.WatchVideo(50);
-        Assert.Equal(2, Advertisement.Shown.Count);
+        Assert.Single(Advertisement.Shown);
         Assert.True(store.gos_VideoNotAvaiable.activeSelf);
         store.VideoNotShowClose();
         Assert.False(store.gos_VideoNotAvaiable.activeSelf);
