@@ -89,7 +89,7 @@ public class LasserGun : MonoBehaviour
             }
             else
             {
-                lr.SetPosition(1, transform.forward * 5000);
+                lr.SetPosition(1, transform.position + transform.forward * 5000);
             }   
         
     }

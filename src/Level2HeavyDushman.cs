@@ -31,7 +31,7 @@ public GameObject GiantDushman;
 			
 
 			// Called every frame while check holds, so many stop calls are queued; the first one
-			// clears check.
+			// clears check and cancels the rest.
 			Invoke ("MoveCameraStop",5f);
 
 			Camera.transform.LookAt (GiantDushman.transform);
@@ -75,6 +75,7 @@ public GameObject GiantDushman;
 	}
 	void MoveCameraStop()
 	{
+		CancelInvoke ("MoveCameraStop");
 		// Disabling the trigger stops the cutscene from replaying on re-entry.
 		gameObject.GetComponent<Collider>().enabled = false;
 		check2 = true;

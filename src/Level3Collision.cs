@@ -11,6 +11,8 @@ public class Level3Collision : MonoBehaviour {
 	public GameObject LevelCcoomplete;
 	public GameObject Mine;
 	private bool check;
+	// Set once the slider passes 3.8, so the warning and the blast are queued only once.
+	private bool sliderFull;
 	public Text RunAway;
 	public GameObject Player;
 	public GameObject GameOverPanel;
@@ -55,8 +57,8 @@ public class Level3Collision : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// When 3 s or less remain, check is set so StopMineFun is queued only until it first runs.
-		if (!check && UIControllerGamePlay.timeCount <= 3) {
+		// When 1 s or less remains, check is set so StopMineFun is queued only until it first runs.
+		if (!check && UIControllerGamePlay.timeCount <= 1) {
 			Invoke ("StopMineFun", 0.25f);
 		}
 	}
@@ -69,6 +71,9 @@ public class Level3Collision : MonoBehaviour {
 	void OnCollisionStay(Collision col)
 	{
 		print ("Clollison working ");
+		if (sliderFull) {
+			return;
+		}
 		slider.SetActive (true);
 		// Each frame of contact queues another step; each step adds 0.01, so passing 3.8 takes
 		// about 381 steps, which requires a slider maximum above 3.8.
@@ -92,7 +97,8 @@ public class Level3Collision : MonoBehaviour {
 			slidervalue = slider.GetComponent<Slider> ().value + 0.01f;
 			slider.GetComponent<Slider> ().value = slidervalue;
 				
-			if (slidervalue > 3.8f) {
+			if (slidervalue > 3.8f && !sliderFull) {
+				sliderFull = true;
 				CloseParticle.SetActive (false);
 				Invoke ("TextShow", 1f);
 				slider.SetActive (false);

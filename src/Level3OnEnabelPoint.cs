@@ -26,6 +26,7 @@ public class Level3OnEnabelPoint : MonoBehaviour
 	{
 		FPSMAinPlayer.SetActive (false);
 		FadeOutPanel.SetActive (true);
+		check2 = true;
 		Civilian.GetComponent <Animator> ().SetBool ("crouch", false);
 		Civilian.GetComponent <Animator> ().SetBool ("walk", true);
 		Civilian.GetComponent <UnityEngine.AI.NavMeshAgent> ().SetDestination (Point4.transform.position);
@@ -36,7 +37,7 @@ public class Level3OnEnabelPoint : MonoBehaviour
 	}
 
 	void Update(){
-		// check2 is never reset, so a second enable won't crouch the civilian again.
+		// check2 is set again on each enable, so every cutscene ends with the civilian crouching.
 		if (check2) {
 			Cutscenecamera.transform.LookAt (Civilian.transform.position);
 			// Within 2 units counts as arrived; a smaller radius may never trigger if the agent

@@ -21,6 +21,8 @@ public class Level9SecondCol : MonoBehaviour {
 	/// Starts as true so the mine stays still until DeleteTextShow sets it to false.
 	/// </summary>
 	private bool check = true;
+	// Set once the slider passes 3.8, so the warning and the blast are queued only once.
+	private bool sliderFull;
 	void Start () 
 	{
 		
@@ -47,6 +49,9 @@ public class Level9SecondCol : MonoBehaviour {
 	}
 	void OnCollisionStay(Collision col)
 	{
+		if (sliderFull) {
+			return;
+		}
 		slider.SetActive (true);
 		if (col.gameObject.tag == "Player") {
 			Invoke ("SliderValue", 0.3f);
@@ -60,7 +65,8 @@ public class Level9SecondCol : MonoBehaviour {
 			slidervalue = slider.GetComponent<Slider> ().value + 0.01f;
 			slider.GetComponent<Slider> ().value = slidervalue;
 
-			if (slidervalue > 3.8f) {
+			if (slidervalue > 3.8f && !sliderFull) {
+				sliderFull = true;
 				Invoke ("TextShow", 1f);
 				slider.SetActive (false);
 				CloseParticle.SetActive (false);

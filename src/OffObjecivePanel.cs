@@ -34,6 +34,8 @@ public class OffObjecivePanel : MonoBehaviour
 
     private IEnumerator TypeText()
     {
+        // Each enable types the message afresh, so the length check matches its last letter.
+        currentWord = string.Empty;
         Audio_.Play();
         foreach (char letter in message[PlayerPrefs.GetInt("SelectedLevelCompaign2")].ToCharArray())
         {

@@ -24,6 +24,8 @@ public class OnEnableStoryModeEnded : MonoBehaviour
 
     private IEnumerator TypeText()
     {
+        // Each enable types the message afresh, so the length check matches its last letter.
+        currentWord = string.Empty;
         Audio_.Play();
         // Only the first message is typed, and the panel stays up afterwards.
         foreach (char letter in message[0].ToCharArray())

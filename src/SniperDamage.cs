@@ -8,6 +8,8 @@ public class SniperDamage : MonoBehaviour
     public GameObject HealthBar;
     // Use this for initialization
     public float hitpoint = 100.0f;
+    // Set by the first Die, so a further call before the destroy spawns no second ragdoll.
+    private bool dead;
     void Start()
     {
 
@@ -34,9 +36,9 @@ public class SniperDamage : MonoBehaviour
             Debug.Log("Doubleinside " + damage);
             if (HealthBar.transform.localScale.x > 0)
             {
-                // The bar shrinks by damage / 1000, e.g. a hit of 100 takes 0.1 off its x scale;
-                // only SoldierRPG has a bar.
-                HealthBar.transform.localScale = new Vector3(HealthBar.transform.localScale.x - (damage / 1000), HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
+                // The bar shrinks by damage / 1000, e.g. a hit of 100 takes 0.1 off its x scale,
+                // and stops at 0; only SoldierRPG has a bar.
+                HealthBar.transform.localScale = new Vector3(Mathf.Max(0f, HealthBar.transform.localScale.x - (damage / 1000)), HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
             }
         }
 
@@ -45,6 +47,11 @@ public class SniperDamage : MonoBehaviour
 
     void Die()
     {
+        if (dead)
+        {
+            return;
+        }
+        dead = true;
         // Destroy takes effect at the end of the frame, so the ragdoll still spawns at the current
         // position.
         Destroy(gameObject, 0.0f);

@@ -366,7 +366,8 @@ public class UIControllerGamePlay : MonoBehaviour {
 		if (!IsAdShown) 
 		{
 			IsAdShown = true;
-			Invoke ("go_unity_call", 0.05f);
+			// Called at once: a timed Invoke would never come due at timeScale 0.
+			go_unity_call ();
 		}
 		StopUpdate = true;
 	}

@@ -86,14 +86,15 @@ public class WaveSpawnerCampaign3 : MonoBehaviour {
 		State = SpawnState.Counting;
 		waveCountDown = timeBetweenWaves;
         Debug.Log("wavesize" + waves.Length);
-        // On the last wave, State is set back to Waiting so Update keeps polling rather than
-        // indexing past the end of waves.
+        // On the last wave the spawner turns itself off, so Update neither reopens the window
+        // nor indexes past the end of waves.
         if (nextWave + 1 == waves.Length)
         {
         
             Debug.Log("Level complete");
            complteWindow.SetActive(true);
          State = SpawnState.Waiting;
+         enabled = false;
           
         }
         else

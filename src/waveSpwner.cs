@@ -83,6 +83,8 @@ public class waveSpwner : MonoBehaviour {
         else
         {
             complteWindow.SetActive(true);
+            // Off once the quota is met, so later countdowns do not reopen the window.
+            enabled = false;
         }
 
 

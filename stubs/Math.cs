@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's maths types (Vector3, Quaternion, Color), written from how the
-// scripts call them. Unity's conventions: left-handed axes, Euler angles in degrees applied
+// Stand-in for the Unity engine's maths types (Vector3, Quaternion, Color, Mathf), written from
+// how the scripts call them. Unity's conventions: left-handed axes, Euler angles in degrees applied
 // about z, then x, then y.
 using System;
 
@@ -144,6 +144,11 @@ namespace UnityEngine
             Vector3 t = Vector3.Cross(u, v) * 2f;
             return v + t * q.w + Vector3.Cross(u, t);
         }
+    }
+
+    public static class Mathf
+    {
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public struct Color

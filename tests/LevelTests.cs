@@ -275,10 +275,14 @@ public class LevelTests : SceneTest
         Stay(defuse, playerCollider, 0.5f);
         Run(0.35f);
         Assert.True(defuse.slider.GetComponent<Slider>().value > 0f);
-        UIControllerGamePlay.timeCount = 1f;
-        Run(0.45f);
-        Assert.True(defuse.Mine);
-        Run(0.2f);
+        // The mission timer counts down through its last seconds.
+        for (float left = 3f; left > 0.5f; left -= 0.05f)
+        {
+            Assert.True(defuse.Mine);
+            UIControllerGamePlay.timeCount = left;
+            Run(0.05f);
+        }
+        Run(0.1f);
         Assert.False(defuse.Mine);
     }
 
@@ -320,8 +324,7 @@ public class LevelTests : SceneTest
             Assert.True(!player.gameObject.activeSelf && point.Cutscenecamera.activeSelf && point.FadeOutPanel.activeSelf);
             Run(3f);
             Assert.Equal(new Vector3(0, 0, 10), point.Civilian.transform.position);
-            // It crouches on the first arrival only (check2 is never reset).
-            Assert.Equal((round == 0, round == 1), (Bool(point.Civilian, "crouch"), Bool(point.Civilian, "walk")));
+            Assert.True(Bool(point.Civilian, "crouch") && !Bool(point.Civilian, "walk"));
             Run(5.05f);
             Assert.True(player.gameObject.activeSelf && !point.Cutscenecamera.activeSelf && point.Wave3.activeSelf);
             point.gameObject.SetActive(false);
@@ -439,6 +442,9 @@ public class LevelTests : SceneTest
         Assert.False(plant.PlantBomb.activeSelf);
 
         Stay(second, playerCollider, 19.5f);
+        // Contact after the slider passed 3.8 shows it no more.
+        second.gameObject.SendMessage("OnCollisionStay", new Collision(playerCollider));
+        Assert.False(second.slider.activeSelf);
         second.gameObject.SendMessage("OnCollisionExit");
         Run(1.1f);
         Assert.Equal("Run Run..", second.RunAway.text);

@@ -302,6 +302,9 @@ public class MissionTests : SceneTest
         Assert.False(objective.UiScript.activeSelf);
         Run(1f);
         Assert.True(!objective.OncePanel.activeSelf && objective.UiScript.activeSelf);
+        objective.OncePanel.SetActive(true);
+        Run(2.5f);
+        Assert.Equal(("Move out", false), (objective.objectiveText.text, objective.OncePanel.activeSelf));
     }
 
     [Fact]
