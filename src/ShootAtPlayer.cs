@@ -71,10 +71,10 @@ public class ShootAtPlayer : MonoBehaviour
     void Shoot()
     {
         shotTime = Time.time;
-        Rigidbody rocket = (Rigidbody)Instantiate(projectile, transform.position + (target.position - transform.position).normalized, Quaternion.LookRotation(target.position - transform.position));
+        Rigidbody rocket = Instantiate(projectile, transform.position + (target.position - transform.position).normalized, Quaternion.LookRotation(target.position - transform.position));
 
 
-        Rigidbody rocketInstance = Instantiate(projectile, transform.position, transform.rotation) as Rigidbody;
+        Rigidbody rocketInstance = Instantiate(projectile, transform.position, transform.rotation);
         rocketInstance.AddForce(transform.forward * 500f);
     }
     void Shoot2()
@@ -83,7 +83,7 @@ public class ShootAtPlayer : MonoBehaviour
 
         // Bullet and BulletEmiter must be assigned; the bullet is pushed along this object's
         // forward, which faces the player.
-        GameObject bulletHandler = Instantiate(Bullet, BulletEmiter.transform.position, BulletEmiter.transform.rotation) as GameObject;
+        GameObject bulletHandler = Instantiate(Bullet, BulletEmiter.transform.position, BulletEmiter.transform.rotation);
         c_Audio.PlayOneShot(firesound);
         Rigidbody bulletInstance = bulletHandler.GetComponent<Rigidbody>();
         bulletInstance.AddForce(transform.forward * force);
