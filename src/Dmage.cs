@@ -37,7 +37,7 @@ public class Dmage : MonoBehaviour
 			Player.GetComponent<FPSPlayer> ().hitPoints = 10f;
 			Debug.Log (col.GetComponent<Collider>().name);
 		
-			GameObject FadeObject = (GameObject)Instantiate (painFadeObj);
+			GameObject FadeObject = Instantiate (painFadeObj);
 			// Flashes the pain overlay in the fixed dark red colour over 0.75 seconds.
 			FadeObject.GetComponent<PainFade> ().FadeIn (PainColor, painTexture, 0.75f);
 			gameObject.GetComponent<FPSPlayer> ().hitPoints = 10f;

@@ -129,7 +129,7 @@ public class PolarBearAI1 : MonoBehaviour
             Player.GetComponent<FPSPlayer>().hitPoints = 10;
             Debug.Log(col.collider.name);
 
-            GameObject painFadeObj2 = Instantiate(painFadeObj) as GameObject;
+            GameObject painFadeObj2 = Instantiate(painFadeObj);
             painFadeObj2.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
         }
     }
