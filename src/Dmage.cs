@@ -5,7 +5,7 @@ public class Dmage : MonoBehaviour
 
 {
 	GameObject Player;
-	GameObject ak;
+	GameObject uiController;
 	public GameObject painFadeObj;
 	public Texture2D painTexture;
 	Color PainColor = new Color (0.221f,0f,0f,0.44f);
@@ -15,7 +15,7 @@ public class Dmage : MonoBehaviour
 	void Start ()
 	{
 		Player= GameObject.Find ("FPS Player");
-		ak = GameObject.Find ("UIControllerGamePlay");
+		uiController = GameObject.Find ("UIControllerGamePlay");
 		
 	}
 

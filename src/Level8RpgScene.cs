@@ -9,7 +9,7 @@ public class Level8RpgScene : MonoBehaviour
 	public GameObject FPSMAinPlayer;
 	public GameObject FadeOutPanel;
 	public GameObject Spawner;
-	bool cechk;
+	bool sceneStarted;
 	public GameObject FireScript;
 	void Start ()
 	{
@@ -20,17 +20,17 @@ public class Level8RpgScene : MonoBehaviour
 	void Update ()
 	{
 		// The Civilian check keeps LookAt from running once the civilian object is destroyed.
-		if (cechk && Civilian) {
+		if (sceneStarted && Civilian) {
 			Camera.transform.LookAt (Civilian.transform.position);
 		}
 	}
 
 	void OnTriggerEnter(Collider col){
-		// cechk makes the trigger fire once and also starts the camera tracking.
-		if (col.gameObject.tag == "Player" && (!cechk)) {
+		// sceneStarted makes the trigger fire once and also starts the camera tracking.
+		if (col.gameObject.tag == "Player" && (!sceneStarted)) {
 			FadeOutPanel.SetActive (true);
 			Invoke ("StartWalking", 2f);
-			cechk = true;
+			sceneStarted = true;
 		}
 	}
 

@@ -25,14 +25,14 @@ public class PolarBearAI1 : MonoBehaviour
     public Texture2D painTexture;
     Color PainColor = new Color(0.221f, 0.000f, 0.00f, 0.44f);
     GameObject Player;
-    GameObject ak;
+    GameObject uiController;
     // Use this for initialization
     void Start()
     {
         // Objects are looked up by name once, so renaming them in the scene breaks these
         // references.
         Player = GameObject.Find("FPS Player");
-        ak = GameObject.Find("UIControllerGamePlay");
+        uiController = GameObject.Find("UIControllerGamePlay");
         anim = GetComponent<Animation>();
         transform.GetComponent<Animation>().Play("walk");
         chalo = true;

@@ -191,9 +191,9 @@ public class UIControllerGamePlay : MonoBehaviour {
 			StopEnemyCountForWhilecheck = false;
 			// The same random index picks both the layout and the player position, so the two
 			// arrays must be the same length and in matching order.
-			int ABC =	UnityEngine.Random.Range (0, UnLimitedLevelPositions.Length);
-			UnLimitedLevelPositions [ABC].SetActive (true);
-			FPSMain.transform.position = UnLimitPlayerPositions [ABC].transform.position;
+			int layoutIndex =	UnityEngine.Random.Range (0, UnLimitedLevelPositions.Length);
+			UnLimitedLevelPositions [layoutIndex].SetActive (true);
+			FPSMain.transform.position = UnLimitPlayerPositions [layoutIndex].transform.position;
 		}
 	}
 	/// <summary>
@@ -340,8 +340,8 @@ public class UIControllerGamePlay : MonoBehaviour {
 		// campaign level. Both then reload the scene.
 		if (PlayerPrefs.GetInt ("Campaign3") == 1) 
 		{
-			int cash = PlayerPrefs.GetInt ("SelectedLevelCompaign3");
-			PlayerPrefs.SetInt ("SelectedLevelCompaign3", cash + 1);
+			int level = PlayerPrefs.GetInt ("SelectedLevelCompaign3");
+			PlayerPrefs.SetInt ("SelectedLevelCompaign3", level + 1);
 			Application.LoadLevel (Application.loadedLevel);
 		} 
 		else 
