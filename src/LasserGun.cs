@@ -45,7 +45,7 @@ public class LasserGun : MonoBehaviour
         // turrets drift apart.
         checkrate = Random.Range(0.8f, 1.2f);
         // move goes from 1 to 2 here, so the first sweep phase turns about the local up axis.
-        GetRandomNumber();
+        NextMove();
         if (gameObject.GetComponent<AudioSource>() == null)
         {
             c_Audio = gameObject.AddComponent<AudioSource>();
@@ -111,7 +111,7 @@ public class LasserGun : MonoBehaviour
     /// move always rises by exactly one; clearing coroutinecheck lets the next phase start its own
     /// 5 s timer.
     /// </summary>
-    void GetRandomNumber()
+    void NextMove()
     {
             stopmovementcheck = false;
             if (!stopmovementcheck)
@@ -127,7 +127,7 @@ public class LasserGun : MonoBehaviour
     {
         // Keeps running during a lock, so the phase can change while the turret faces a target.
         yield return new WaitForSeconds(5);
-        GetRandomNumber();
+        NextMove();
         OneNumberCheck = false;
     }
  
@@ -141,7 +141,7 @@ public class LasserGun : MonoBehaviour
             if(move>4)
             {
                 move = 0;
-                GetRandomNumber();
+                NextMove();
             }
 
             if (move == 1)

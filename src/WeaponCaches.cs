@@ -81,10 +81,10 @@ public class WeaponCaches : MonoBehaviour
 		public void BtnNext ()
 		{
 		ButtonClick ();
-		StartCoroutine(showAds());
+		StartCoroutine(showLoading());
 	}
 
-	IEnumerator showAds(){
+	IEnumerator showLoading(){
 		WeapoSelection.SetActive(false);
 		Loading.SetActive(true);		
 		yield return new WaitForSeconds(1.5f);
