@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>J18–J29: waves, enemies, turrets, projectiles and death effects.</summary>
+/// <summary>Waves, enemies, turrets, projectiles and death effects.</summary>
 public class EnemyTests : SceneTest
 {
     static int Alive(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }

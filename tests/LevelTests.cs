@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J30–J43: the animals and the level scripts (mission triggers and cutscenes).</summary>
+/// <summary>The animals and the level scripts (mission triggers and cutscenes).</summary>
 public class LevelTests : SceneTest
 {
     FPSPlayer player;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1–J3: the main menu's panels, endless-level grid, links and quit.</summary>
+/// <summary>The main menu's panels, endless-level grid, links and quit.</summary>
 public class MainMenuTests : SceneTest
 {
     mainmenu menu;

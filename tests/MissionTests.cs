@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>J10–J17: loading, the mission screen, its rewards and its typed panels.</summary>
+/// <summary>Loading, the mission screen, its rewards and its typed panels.</summary>
 public class MissionTests : SceneTest
 {
     UIControllerGamePlay ui;

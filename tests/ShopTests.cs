@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J4–J9: the gun shop (GunManager) and the store (WeaponCaches).</summary>
+/// <summary>The gun shop (GunManager) and the store (WeaponCaches).</summary>
 public class ShopTests : SceneTest
 {
     static readonly string[] Prices = { "250", "300", "0", "800", "900", "1000", "1200" };
